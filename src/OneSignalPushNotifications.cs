@@ -12,7 +12,7 @@ public class OneSignalPushNotifications : WelrinorSingleton<OneSignalPushNotific
     {
         // Limits OneSignal logging to errors.
         OneSignal.SetLogLevel(OneSignal.LOG_LEVEL.ERROR, OneSignal.LOG_LEVEL.ERROR);
-        OneSignal.Init("YOUR_ONESIGNAL_APP_ID", "YOUR_GOOGLE_PROJECT_NUMBER");
+        OneSignal.Init("YOUR_ONESIGNAL_APP_ID", "YOUR_GOOGLE_PROJECT_NUMBER", HandleNotification);
     }
 
     void HandleNotification(string message, Dictionary<string, object> additionalData, bool isActive)

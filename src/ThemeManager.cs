@@ -10,7 +10,7 @@ public class ThemeManager : WelrinorSingleton<ThemeManager>
 
     public Theme theme;
 
-    void OnAwake ()
+    protected override void OnAwake ()
     {
         Initialize ();
     }
