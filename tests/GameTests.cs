@@ -53,7 +53,7 @@ public class GameTests
         Assert.True(LoginManager.Instance.IsConnected);
         Assert.Equal(2, LocalAnalytics.Instance.GetAppSessionCount());
         Assert.Equal(5, logs.Count(l => l.StartsWith("Analytics hit SystemInfo/")));
-        Assert.Equal(new[] { 86400, 0, 86400 }, logs.Where(l => l.StartsWith("Notification ")).Select(l => l.Contains(" in 86400 s") ? 86400 : 0));
+        Assert.Equal(new[] { "in 24 h", "cancelled", "in 24 h" }, logs.Where(l => l.StartsWith("Notification ")).Select(l => l.Contains(" in 86400 s") ? "in 24 h" : "cancelled"));
     }
 
     [Fact]
