@@ -21,7 +21,7 @@ public class ShowAdButton : WelrinorButtonInteractable
         {
             // On iOS the player picks buying or restoring earlier purchases. Any other close does
             // nothing.
-            WelrinorSingletonSafe<WelrinorDialog>.Instance.Show("Remove Ads", string.Empty, new[] {BUY_TEXT, RESTORE_TEXT})
+            WelrinorDialog.Instance.Show("Remove Ads", string.Empty, new[] {BUY_TEXT, RESTORE_TEXT})
                 .Closed += delegate(string button)
                 {
                     if (button == BUY_TEXT)

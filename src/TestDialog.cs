@@ -9,12 +9,12 @@ public class TestDialog : MonoBehaviour
     public void BuyGold()
     {
         // No title is passed, so it comes from GetItemTitle, which gives "Gold" for the bag.
-        WelrinorSingletonSafe<BuyDialog>.Instance.BuyItem("bollywoodslots.gold.bag");
+        BuyDialog.Instance.BuyItem("bollywoodslots.gold.bag");
     }
 
     public void GenericGold() 
     {
-        WelrinorSingletonSafe<BuyDialog>.Instance.AddGoldDialog();
+        BuyDialog.Instance.AddGoldDialog();
     }
 
     void OnGUI()
@@ -26,10 +26,10 @@ public class TestDialog : MonoBehaviour
             GenericGold();
 
         if (GUI.Button(new Rect(20, 400, 150, 100), " Toast"))
-            WelrinorSingletonSafe<WelrinorToast>.Instance.Show("Toast");
+            WelrinorToast.Instance.Show("Toast");
 
         if (GUI.Button(new Rect(20, 600, 150, 100), " dialog"))
-            WelrinorSingletonSafe<WelrinorDialog>.Instance.Show("test dialog text", "dialog title", new string[] { "but1", "but2" }, true).Closed += delegate(string buttonText)
+            WelrinorDialog.Instance.Show("test dialog text", "dialog title", new string[] { "but1", "but2" }, true).Closed += delegate(string buttonText)
             {
             // Closed reports the label of the pressed button, which tells the two buttons apart.
             if (buttonText == "but1")

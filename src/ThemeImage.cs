@@ -49,13 +49,13 @@ public class ThemeImage : MonoBehaviour
         {
             foreach (var cur in themes)
             {
-                if (cur.theme == Welrinor.WelrinorSingleton<ThemeManager>.Instance.theme)
+                if (cur.theme == ThemeManager.Instance.theme)
                     return cur.sprite;
             }
         }
 
         // Reached with a null or empty list too; null is returned and applied.
-        WelrinorLog.Error(gameObject.name + " : Cannot find image for theme: " + Welrinor.WelrinorSingleton<ThemeManager>.Instance.theme, null);
+        WelrinorLog.Error(gameObject.name + " : Cannot find image for theme: " + ThemeManager.Instance.theme, null);
 
         return null;
     }
